@@ -133,11 +133,11 @@ public class GeneralScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Adding to currentTime lowers the remaining countdown by 10 seconds.
+    /// Taking from currentTime raises the remaining countdown by 10 seconds.
     /// </summary>
     public void AddTime()
     {
         print("addtime worked");
-        currentTime += 10f;
+        currentTime -= 10f;
     }
 }

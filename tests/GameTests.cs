@@ -131,12 +131,12 @@ public class GameTests
     }
 
     [Fact]
-    public void AddTimeTakesTenSecondsOffTheCountdown()
+    public void AddTimePutsTenSecondsOnTheCountdown()
     {
         Assert.Equal("19", General.CountdownText.text);
         General.AddTime();
         Engine.Frame(Step);
-        Assert.Equal("9", General.CountdownText.text);
+        Assert.Equal("29", General.CountdownText.text);
     }
 
     [Fact]
