@@ -15,7 +15,7 @@ public class CubeScript : MonoBehaviour
     /// <summary>
     /// Must be on the same object, or the resize in Update fails.
     /// </summary>
-    private BoxCollider ColliderSize; //store collider size
+    private BoxCollider boxCollider; //store collider size
 
     //start is called before the first frame update
     void Start()
@@ -24,7 +24,7 @@ public class CubeScript : MonoBehaviour
         // 1.4.
         width = 0.4f; //initial width of the cube
         height = 0.4f; //initial height of the cube
-        ColliderSize = GetComponent<BoxCollider>(); //get coliider for box
+        boxCollider = GetComponent<BoxCollider>(); //get coliider for box
         // z of -1 matches the depth the pickups are spawned at.
         transform.position = new Vector3(0f, 0f, -1f); //set initial position of cube at start
     }
@@ -41,7 +41,7 @@ public class CubeScript : MonoBehaviour
         transform.localScale = scale; //changes the box's width and height accordingly
 
         //set collidersize equal to width and height of the cube, adding one to make sure it collides before the cube side touches orb
-        ColliderSize.size = new Vector3(width + 1f, height + 1f, 0f);
+        boxCollider.size = new Vector3(width + 1f, height + 1f, 0f);
 
         //horizontal controls
         //getaxis returns floating point
